@@ -39,6 +39,7 @@ public class GameControllerlevel1 : MonoBehaviour
 
     void Update()
     {
+        Constants.TimeForWave -= Time.deltaTime;
         EnemiesKillsText.text = NoOfEnemiesDestroyed.ToString() + "/" + TargetNoOfLevelEnemies.ToString();
 
         if ((Constants.PlayerHealth > 0f && !Constants.IsLevelCompleted && NoOfEnemiesDestroyed == TargetNoOfLevelEnemies))

@@ -43,6 +43,7 @@ public class Level10GameControllerScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        Constants.TimeForWave -= Time.deltaTime;
         EnemiesKillsText.text = NoOfEnemiesDestroyed.ToString() + "/" + TargetNoOfLevelEnemies.ToString();
 			
 		Debug.Log("Player Health" + Constants.PlayerHealth);

@@ -42,6 +42,7 @@ public class Level3GameControllerScript : MonoBehaviour
 		
 	void Update()
 	{
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text=NoOfEnemiesDestroyed.ToString()+"/"+TargetNoOfLevelEnemies.ToString();
 		Debug.Log("Player Health"+Constants.PlayerHealth);
         if(Constants.PlayerHealth>0&&!Constants.IsLevelCompleted && NoOfEnemiesDestroyed==TargetNoOfLevelEnemies)

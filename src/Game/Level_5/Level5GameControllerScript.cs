@@ -40,6 +40,7 @@ public class Level5GameControllerScript : MonoBehaviour
 		
 	void Update()
 	{
+		Constants.TimeForWave -= Time.deltaTime;
 		EnemiesKillsText.text=NoOfEnemiesDestroyed.ToString()+"/"+TargetNoOfLevelEnemies.ToString();
 		Debug.Log("Player Health"+Constants.PlayerHealth);
         if(Constants.PlayerHealth>0&&!Constants.IsLevelCompleted && NoOfEnemiesDestroyed==TargetNoOfLevelEnemies)
