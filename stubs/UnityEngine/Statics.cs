@@ -34,8 +34,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { int value; return ints.TryGetValue(key, out value) ? value : 0; }
 
 		public static void SetInt(string key, int value) { ints[key] = value; }
-
-		public static void DeleteAll() { ints.Clear(); }
 	}
 
 	public static class Application
