@@ -14,7 +14,10 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject obj in GameObject.FindGameObjectsWithTag("MainCamera"))
-					if (obj.GetComponent<Camera>() != null) return obj.GetComponent<Camera>();
+				{
+					Camera camera = obj.GetComponent<Camera>();
+					if (camera != null) return camera;
+				}
 				return null;
 			}
 		}

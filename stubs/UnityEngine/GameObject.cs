@@ -25,9 +25,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
-			if (value == active) return;
+			bool wasActive = activeInHierarchy;
 			active = value;
-			if (Engine.InScene(this) && (transform.parent == null || transform.parent.gameObject.activeInHierarchy))
+			if (Engine.InScene(this) && wasActive != activeInHierarchy)
 				Engine.Broadcast(this, value ? "OnEnable" : "OnDisable", false);
 		}
 
