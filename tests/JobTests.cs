@@ -200,7 +200,11 @@ public class JobTests
 	}
 
 	[Theory]
-	[InlineData("Level3", "reload", "Level1")]
+	[InlineData("Level2", "reload", "Level2")]
+	[InlineData("Level3", "reload", "Level3")]
+	[InlineData("Level4", "reload", "Level4")]
+	[InlineData("Level5", "reload", "Level5")]
+	[InlineData("Level10", "reload", "Level10")]
 	[InlineData("Level2", "menu", "MainMenuScene")]
 	[InlineData("Level4", "next", "Level5")]
 	public void Leaving_a_level_loads_the_right_scene(string level, string button, string scene)

@@ -125,7 +125,7 @@ public class Level10GameControllerScript : MonoBehaviour
     {
 
         Constants.isGameOver = false;
-        Application.LoadLevel("Level1");
+        Application.LoadLevel("Level10");
     }
     public void GoToMainMenu()
     {

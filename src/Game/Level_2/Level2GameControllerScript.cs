@@ -123,7 +123,7 @@ public class Level2GameControllerScript : MonoBehaviour
 	{
 		
 		Constants.isGameOver=false;
-		Application.LoadLevel("Level1");
+		Application.LoadLevel("Level2");
 	}
 	
 	public void GoToMainMenu()

@@ -123,7 +123,7 @@ public class Level3GameControllerScript : MonoBehaviour
 	{
 		
 		Constants.isGameOver=false;
-		Application.LoadLevel("Level1");
+		Application.LoadLevel("Level3");
 	}
 	
 	public void GoToMainMenu()

@@ -122,7 +122,7 @@ public class Level4GameControllerScript : MonoBehaviour
 	{
 		
 		Constants.isGameOver=false;
-		Application.LoadLevel("Level1");
+		Application.LoadLevel("Level4");
 	}
 	
 	public void GoToMainMenu()

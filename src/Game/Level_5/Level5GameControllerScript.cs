@@ -120,7 +120,7 @@ public class Level5GameControllerScript : MonoBehaviour
 	{
 		
 		Constants.isGameOver=false;
-		Application.LoadLevel("Level1");
+		Application.LoadLevel("Level5");
 	}
 	
 	public void GoToMainMenu()
