@@ -71,7 +71,7 @@ public class GameControllerlevel1 : MonoBehaviour
         {
             if (BearPrefab)
             {
-                GameObject EnemyTempSoldierClone = (GameObject)Instantiate(BearPrefab);
+                Instantiate(BearPrefab);
             }
         }
     }

@@ -79,7 +79,7 @@ public class Level10GameControllerScript : MonoBehaviour
         {
             if (BearPrefab)
             {
-                GameObject EnemyTempSoldierClone = (GameObject)Instantiate(BearPrefab);
+                Instantiate(BearPrefab);
             }
         }
     }

@@ -74,7 +74,7 @@ public class Level4GameControllerScript : MonoBehaviour
 		{
 			if(BearPrefab)
 			{
-				GameObject prf = Instantiate(BearPrefab) as GameObject;
+				Instantiate(BearPrefab);
 			}
 				
             
@@ -169,7 +169,7 @@ public class Level4GameControllerScript : MonoBehaviour
 
 	public void StartNewWaveAnimation()
 	{
-		GameObject levelCompleteLayer = GameObject.Find("LevelCompleteLayer") as GameObject;
+		GameObject levelCompleteLayer = GameObject.Find("LevelCompleteLayer");
 		iTween.MoveBy(levelCompleteLayer, iTween.Hash("y", -6, "easeType", "easeInOutExpo", "loopType", "none", "delay", 1.2, "oncomplete", "StopGame", "oncompletetarget", gameObject));
 		
 	}
