@@ -4,7 +4,7 @@ public class HealthBarManager : MonoBehaviour {
 
 	private Renderer renderer;
 	
-	private ENEMY_TYPE eneyTYpe;
+	private ENEMY_TYPE enemyType;
 	// Use this for initialization
 	void Start () {
 	renderer = gameObject.GetComponent<Renderer>();
@@ -35,15 +35,14 @@ public class HealthBarManager : MonoBehaviour {
 	
 	void ManageHealthBarSoldierBullet()
 	{
-		eneyTYpe = ENEMY_TYPE.ENEMY_SOLDIER;
+		enemyType = ENEMY_TYPE.ENEMY_SOLDIER;
 		ManageHealthBar();
 	}
 	
 	public void ManageHealthBar()
 	{
 		Debug.Log("Coming Here");
-		float ratio = 0;
-			ratio = Constants.SoldierBulletHitPlayerHealthFactor/Constants.playerTotalHealth;
+		float ratio = Constants.SoldierBulletHitPlayerHealthFactor/Constants.playerTotalHealth;
 
 		// grow/shrink our bar according to that ratio
 		if(gameObject)
