@@ -1,5 +1,5 @@
-// One test a job of ../shared/JOBS.md, each playing a level from the example's start: its scene, its frames
-// and its commands; then the rules those jobs rest on.
+// One test for each thing the player can do, each playing a level from the example's start: its scene, its
+// frames and its commands; then the rules that play rests on.
 using System;
 using System.IO;
 using UnityEngine;
@@ -8,7 +8,7 @@ using Xunit;
 // The scripts share static state (Constants, the events, the engine's scene): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	static Level Play(string level, params string[] commands)
 	{
